@@ -77,9 +77,8 @@ public class Coins : MonoBehaviour
         StartTransform = true;
         if (PlayerStats.Effects)
         {
-            // Random.Range on ints excludes the upper bound, so only the first two clips are
-            // chosen.
-            Sound.clip = audioClips[Random.Range(0, 2)];
+            // Random.Range on ints excludes the upper bound, so any of the clips is chosen.
+            Sound.clip = audioClips[Random.Range(0, audioClips.Length)];
             Sound.Play();
         }
     }

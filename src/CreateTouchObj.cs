@@ -19,9 +19,8 @@ public  class CreateTouchObj : MonoBehaviour
     private void CreateObj()
     {
 
-        // The upper bound is exclusive and already reduced by one, so the last entry in TouchObj
-        // is never spawned.
-        GameObject inst = Instantiate(TouchObj[Random.Range(0,TouchObj.Length - 1)]);
+        // The upper bound is exclusive, so every entry in TouchObj can spawn.
+        GameObject inst = Instantiate(TouchObj[Random.Range(0,TouchObj.Length)]);
         // A z of -10 places the pickup in front of the scene's other objects.
         inst.transform.position = new Vector3(Random.Range(-2f, 2f), Random.Range(-3.5f, 2f), -10f);
 
@@ -29,6 +28,11 @@ public  class CreateTouchObj : MonoBehaviour
         {
             // Coin pickups are given the current enemy's reward when they spawn.
             inst.GetComponent<TouchObjCoins>().ConnectScript(SceneStats, SceneManager, SceneStats.TargetEnemyStats.RewardCoins);
+        }
+        if (inst.GetComponent<ChestBonus>())
+        {
+            inst.GetComponent<ChestBonus>().SceneStats = SceneStats;
+            inst.GetComponent<ChestBonus>().SceneManager = SceneManager;
         }
     }
     /// <summary>

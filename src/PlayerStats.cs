@@ -175,7 +175,7 @@ public class PlayerStats : Singleton<PlayerStats>
     {
         if (Application.systemLanguage == SystemLanguage.Russian)
         {
-            Language = sv.Language = "RU";
+            Language = sv.Language = "Ru";
         }
         else
         {

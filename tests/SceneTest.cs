@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test plays on the example's scene with a save folder of its own.</summary>
+public abstract class SceneTest : IDisposable
+{
+    protected readonly string Folder = Directory.CreateTempSubdirectory("clicker").FullName;
+    protected string SavePath => Path.Combine(Folder, "SaveAnimeClicker.json");
+
+    protected SceneTest()
+    {
+        Application.persistentDataPath = Folder;
+        Application.systemLanguage = SystemLanguage.English;
+        Advertisement.Result = ShowResult.Finished;
+        UnityEngine.Random.InitState(1);
+    }
+
+    public void Dispose() => Directory.Delete(Folder, true);
+
+    /// <summary>Starts the game, after a save edited by the test if it gives one.</summary>
+    protected void Start(Action<PlayerStats.Save> edit = null)
+    {
+        if (edit != null)
+        {
+            if (!File.Exists(SavePath)) { Game.Start(); Game.Run("quit"); }
+            var save = JsonUtility.FromJson<PlayerStats.Save>(File.ReadAllText(SavePath));
+            edit(save);
+            File.WriteAllText(SavePath, JsonUtility.ToJson(save));
+        }
+        Game.Start();
+    }
+
+    protected static string Show(string key) => Game.Screen().TryGetValue(key, out var v) ? v : null;
+    protected static string Run(params string[] lines) => string.Concat(lines.Select(Game.Run));
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+    protected static PlayerStats Player => Find<PlayerStats>();
+    protected static SceneStats Stats => Find<SceneStats>();
+}
