@@ -22,11 +22,16 @@ public class StatisticsUpdate : MonoBehaviour
     public UnityEngine.UI.Text StatsKillsMonstersValue;
     public UnityEngine.UI.Text StatsKillsBossesValue;
 
-    void Start()
+    void Awake()
     {
+        // Connected before any Start: SceneStats.Start applies the companions' skills, and a
+        // CriticalDamage skill refreshes the crit chance shown here.
         PlayerStats = SceneManager.PlayerStats;
         UIManager = SceneManager.UIManager;
+    }
 
+    void Start()
+    {
         // DPS, DPC and gold are copied from already formatted UIManager texts, so UIManager must
         // fill them before this Start runs.
         UpdateStatsDPSValue(UIManager.DPS.text);

@@ -42,3 +42,15 @@ public abstract class SceneTest : IDisposable
     protected static PlayerStats Player => Find<PlayerStats>();
     protected static SceneStats Stats => Find<SceneStats>();
 }
+
+public static class Taps
+{
+    /// <summary>Taps until the current enemy dies; returns the taps it took.</summary>
+    public static int Kill()
+    {
+        var enemy = UnityEngine.Object.FindObjectOfType<SceneStats>().TargetEnemyStats;
+        int taps = 0;
+        while (enemy) { Game.Run("tap"); taps++; }
+        return taps;
+    }
+}
