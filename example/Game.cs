@@ -60,7 +60,10 @@ public static class Game
             default:
                 return "unknown line: " + line + "\n";
         }
+        var scene = UnityEngine.Object.FindObjectOfType<SceneManager>();
         Engine.Frame(FrameTime);
+        // A reloaded scene starts in the next frame.
+        if (!scene) Engine.Frame(FrameTime);
         var after = Screen();
         return string.Concat(after.Where(p => !before.TryGetValue(p.Key, out var v) || v != p.Value).Select(p => p.Key + ": " + p.Value + "\n")
             .Concat(before.Keys.Where(k => !after.ContainsKey(k)).Select(k => k + ": (gone)\n")));
