@@ -53,7 +53,8 @@ namespace UnityEngine
             foreach (var c in Components.ToList())
                 if (c.Live && c.Started) c.Call("Update");
             foreach (var co in Coroutines.ToList())
-                if (co.Owner.Live && Time.time >= co.ResumeAt) Step(co);
+                if (co.Owner.Destroyed) Coroutines.Remove(co);
+                else if (co.Owner.Live && Time.time >= co.ResumeAt) Step(co);
             foreach (var d in Destroys.Where(d => d.Value <= Time.time).ToList())
             {
                 Destroys.Remove(d.Key);
