@@ -30,7 +30,8 @@ public static class Game
                 UnityEngine.Object.FindObjectOfType<SceneStats>().TargetEnemyStats.gameObject.SendMessage("OnMouseDown");
                 break;
             case "press":
-                Press(words[1], words[2], words.ElementAtOrDefault(3));
+                var wrong = Press(words[1], words[2], words.ElementAtOrDefault(3));
+                if (wrong != null) return wrong + "\n";
                 break;
             case "lang":
                 UnityEngine.Object.FindObjectOfType<UIManager>().Lang.value = int.Parse(words[1]);
@@ -74,19 +75,21 @@ public static class Game
         for (int i = 0; i < Math.Round(seconds / FrameTime); i++) Engine.Frame(FrameTime);
     }
 
-    /// <summary>Presses a button or toggle that calls that public method of the named object.</summary>
-    static void Press(string objectName, string method, string arg)
+    /// <summary>Presses a button or toggle that calls that public method of the named object; returns what
+    /// was wrong when there is no such object or method.</summary>
+    static string Press(string objectName, string method, string arg)
     {
-        var target = GameObject.Find(objectName) ?? throw new ArgumentException("no object " + objectName);
+        var target = GameObject.Find(objectName);
+        if (target == null) return "no object " + objectName;
         foreach (var component in target.GetComponents())
         {
             var m = component.GetType().GetMethod(method);
             if (m == null) continue;
             var args = m.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             m.Invoke(component, args);
-            return;
+            return null;
         }
-        throw new ArgumentException(objectName + " has no " + method);
+        return objectName + " has no " + method;
     }
 
     // Texts are named by their place under the canvas, e.g. WindowHeroes/Comrade0/TextCost.

@@ -1,13 +1,12 @@
 // The start: plays the engine's part for the game's scripts. Reads one typed line at a time from
 // standard input (see README.md) and prints what changed.
 using System;
-using System.IO;
 using UnityEngine;
 
 // The system language, as a phone gives it.
 if (Environment.GetEnvironmentVariable("LANG")?.StartsWith("ru") == true)
     Application.systemLanguage = SystemLanguage.Russian;
-Console.WriteLine("Save file: " + Path.Combine(Application.persistentDataPath, "SaveAnimeClicker.json"));
+Console.WriteLine("Save folder: " + Application.persistentDataPath);
 Game.Start();
 string line;
 while ((line = Console.ReadLine()) != null && line.Trim() != "quit")

@@ -122,7 +122,7 @@ public class PlayerPumping: MonoBehaviour {
     public void UpdateCost(){
 		// Prices the level the next purchase reaches, truncated to whole coins. With StartCost 10,
 		// LvL 1 and a step of 1: 10 × 1.07² = 11.449, giving 11.
-		Cost = (int)(StartCost*Math.Pow(1.07f,(LvL + SceneStats.CurrentScaleLvLUp)));
+		Cost = Math.Truncate(StartCost*Math.Pow(1.07f,(LvL + SceneStats.CurrentScaleLvLUp)));
 		TextCost.text = ClassOfStaticOperations.ConvertingNumber(Cost);
 	}
 	public void UpdateDPC(){

@@ -226,16 +226,16 @@ public class PlayerStats : Singleton<PlayerStats>
     /// </summary>
     public void RestartCreateSave()                                         // Сбрасываем прогресс игрока для рестарта и начисляем ему Ki
     {
+        // Must run before the resets below: CalculationSpirits reads the live PlayerLvL and
+        // LvLComrade, as the rebirth window counts them.
+        sv.Spirit += CalculationSpirits();                              //Добавляем Ki за рестарт в зависимости от собраных другарей
+
         PlayerLvL = sv.PlayerLvL = 1;
         Coins = sv.Coins = 0;
         NumZone_1 = sv.NumZone_1 = 0;
         NumZone_2 = sv.NumZone_2 = 1;
         NumMob = sv.NumMob = 0;
         СriticalСhance = sv.СriticalСhance = 10;
-
-        // Must run before the loop below: CalculationSpirits reads the live LvLComrade, and the
-        // live PlayerLvL is already 1 at this point.
-        sv.Spirit += CalculationSpirits();                              //Добавляем Ki за рестарт в зависимости от собраных другарей
 
         // Only the save copy is cleared; the scene reload below rebuilds the live array from it.
         for (int i = 0; i < sv.LvLComrade.Length; i++)                  //При рестарте игры обнуляем прогресс уровня героев 

@@ -73,9 +73,9 @@ public class UsingSpell : MonoBehaviour
         UpdateTimerActivText();
     }
     public void UpdateTimerActivText() {
-        if(CurrentTimerActiv <=0) { TextTimerBuff.text = TimeRemaining + ClassOfStaticOperations.ConvertingTimer(TimerActiv);
+        if(CurrentTimerActiv <=0) { TextTimerBuff.text = Duration + ClassOfStaticOperations.ConvertingTimer(TimerActiv);
         }else {
-            TextTimerBuff.text = Duration + ClassOfStaticOperations.ConvertingTimer(CurrentTimerActiv);
+            TextTimerBuff.text = TimeRemaining + ClassOfStaticOperations.ConvertingTimer(CurrentTimerActiv);
         }
     }
     public void UpdateCDTimerText() {
@@ -131,6 +131,7 @@ public class UsingSpell : MonoBehaviour
             break;
             case TypeSpell.SpellIncreaseDPC:
                 SceneStats.SpellIncreaseDPC = true;               
+                UIManager.UpdateDPC();
             break;
             case TypeSpell.SpellIncreasedChanceCriticalStrike:
                 SceneStats.SpellIncreasedChanceCriticalStrike = true;                

@@ -8,16 +8,16 @@ public class GameTests : SceneTest
     [Fact]
     public void RebirthGrantsSpiritAndResetsProgressButPets()
     {
-        Start(s => { s.PlayerLvL = 450; s.LvLComrade[0] = 10; s.LvLPets[0] = 1; s.Spirit = 2; s.NumZone_2 = 3; });
+        Start(s => { s.PlayerLvL = 450; s.LvLComrade[0] = 600; s.LvLPets[0] = 1; s.Spirit = 2; s.NumZone_2 = 3; });
         Run("press UIManager OpenWindowSpell");
         var output = Run("press Spell7 UseSpell");
-        Assert.Contains("WindowRestart/TextWindowRebirthDescription: Start again from the first zone and get 1 spirit", output);
+        Assert.Contains("WindowRestart/TextWindowRebirthDescription: Start again from the first zone and get 2 spirit", output);
         Assert.Equal("WindowRestart", Show("Windows"));
         Run("press UIManager RestartGame");
-        Assert.Equal((1, 0, 1, 3, 1), (Player.PlayerLvL, Player.NumZone_1, Player.NumZone_2, Player.Spirit, Player.LvLPets[0]));
+        Assert.Equal((1, 0, 1, 4, 1), (Player.PlayerLvL, Player.NumZone_1, Player.NumZone_2, Player.Spirit, Player.LvLPets[0]));
         Assert.Equal("Level: 0", Show("WindowHeroes/Comrade0/TextLvL"));
         Assert.Null(Show("WindowHeroes/Comrade1/TextLvL"));
-        Assert.Equal("3", Show("SpiritCounter"));
+        Assert.Equal("4", Show("SpiritCounter"));
         Assert.Equal("", Show("Windows"));
     }
 

@@ -19,6 +19,10 @@ public class HeroTests : SceneTest
         Player.Coins = 1;
         Assert.Equal("", Run("press PlayerPumping PlayerLvLUp"));
         Assert.Equal(50, Player.PlayerLvL);
+
+        Run("quit");
+        Start(s => s.PlayerLvL = 300);
+        Assert.Equal(3495372746, Find<PlayerPumping>().Cost);
     }
 
     [Fact]

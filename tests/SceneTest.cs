@@ -11,7 +11,8 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
     protected readonly string Folder = Directory.CreateTempSubdirectory("clicker").FullName;
-    protected string SavePath => Path.Combine(Folder, "SaveAnimeClicker.json");
+    /// <summary>The one file that the game saves in the test's folder.</summary>
+    protected string SavePath => Directory.GetFiles(Folder).Single();
 
     protected SceneTest()
     {
@@ -28,7 +29,7 @@ public abstract class SceneTest : IDisposable
     {
         if (edit != null)
         {
-            if (!File.Exists(SavePath)) { Game.Start(); Game.Run("quit"); }
+            if (Directory.GetFiles(Folder).Length == 0) { Game.Start(); Game.Run("quit"); }
             var save = JsonUtility.FromJson<PlayerStats.Save>(File.ReadAllText(SavePath));
             edit(save);
             File.WriteAllText(SavePath, JsonUtility.ToJson(save));

@@ -8,6 +8,7 @@ public class SpellTests : SceneTest
     public void EachSpellRunsItsTimeThenCoolsDown()
     {
         Start(s => s.PlayerLvL = 450);
+        Assert.Equal("Duration: 1m0s", Show("WindowSpell/Spell0/TextTimerBuff"));
         for (int i = 0; i < 7; i++)
         {
             var spell = Stats.usingSpells[i];
@@ -15,9 +16,13 @@ public class SpellTests : SceneTest
             Assert.True(Active(spell), spell.TypeSpell.ToString());
             Assert.True(spell.IsCD);
             Assert.Contains($"WindowSpell/Spell{i}/TextCDTimerBuff: Cooldown remaining: ", output);
+            Assert.Contains($"WindowSpell/Spell{i}/TextTimerBuff: Time remaining: ", output);
         }
         Assert.Equal("0", Show("DPS"));
+        Assert.Equal(ClassOfStaticOperations.ConvertingNumber(Player.Damage * 2), Show("DPC"));
         Run("wait 61");
+        Assert.Equal(ClassOfStaticOperations.ConvertingNumber(Player.Damage), Show("DPC"));
+        Assert.Equal("Duration: 30s", Show("WindowSpell/Spell6/TextTimerBuff"));
         foreach (var spell in Stats.usingSpells[..7])
         {
             Assert.False(Active(spell), spell.TypeSpell.ToString());
