@@ -72,7 +72,7 @@ public class ChestBonus : MonoBehaviour
             // All coins but the last carry the truncated even share; the last one takes the
             // remainder, so the total paid equals Revard exactly, e.g. 103 over 10 coins gives
             // nine coins of 10 and one of 13.
-            if (i != CoinsForChest-1)
+            if (i < CoinsForChest-1)
             {
                 if (Revard/ CoinsForChest > 0)
                 {

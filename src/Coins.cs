@@ -75,6 +75,8 @@ public class Coins : MonoBehaviour
         // Hovering collects the coin at once, skipping the wait.
         Timer = 0;
         StartTransform = true;
+        Destroy(coins);
+        Destroy(Collider);
         if (PlayerStats.Effects)
         {
             // Random.Range on ints excludes the upper bound, so any of the clips is chosen.

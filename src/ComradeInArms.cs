@@ -140,28 +140,27 @@ public class ComradeInArms : MonoBehaviour
             {
                 UIManager.ActivComrade(IdComrade + 1);
             }
-            // Levels rise by the current step, so a skill unlocks only when the level lands
-            // exactly on 100, 200, 400, 600 or 1000; a step that skips past these values never
-            // unlocks that skill.
+            // Levels rise by the current step; a skill unlocks on the purchase that reaches or
+            // passes 100, 200, 400, 600 or 1000.
             LvL += SceneStats.CurrentScaleLvLUp;
 
-            if (LvL == 100 && SkillsIdMass[0] != 0)
+            if (LvL >= 100 && LvL - SceneStats.CurrentScaleLvLUp < 100 && SkillsIdMass[0] != 0)
             {
                 UpdateSkills(SkillsIdMass[0], 0);
             }
-            if (LvL == 200 && SkillsIdMass[1] != 0)
+            if (LvL >= 200 && LvL - SceneStats.CurrentScaleLvLUp < 200 && SkillsIdMass[1] != 0)
             {
                 UpdateSkills(SkillsIdMass[1], 1);
             }
-            if (LvL == 400 && SkillsIdMass[2] != 0)
+            if (LvL >= 400 && LvL - SceneStats.CurrentScaleLvLUp < 400 && SkillsIdMass[2] != 0)
             {
                 UpdateSkills(SkillsIdMass[2], 2);
             }
-            if (LvL == 600 && SkillsIdMass[3] != 0)
+            if (LvL >= 600 && LvL - SceneStats.CurrentScaleLvLUp < 600 && SkillsIdMass[3] != 0)
             {
                 UpdateSkills(SkillsIdMass[3],3);
             }
-            if (LvL == 1000 && SkillsIdMass[4] != 0)
+            if (LvL >= 1000 && LvL - SceneStats.CurrentScaleLvLUp < 1000 && SkillsIdMass[4] != 0)
             {
                 UpdateSkills(SkillsIdMass[4], 4);
             }

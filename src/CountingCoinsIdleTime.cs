@@ -43,7 +43,7 @@ public class CountingCoinsIdleTime : MonoBehaviour
     public void CountingCoins()
     {
         // A last-session date earlier than 2000 is taken as no saved session, so nothing is paid.
-        if (PlayerStats.DateLastSession < DateTime.Parse("1 / 1 / 2000 1:00:00 PM"))
+        if (PlayerStats.DateLastSession < new DateTime(2000, 1, 1, 13, 0, 0))
         {
             return;
         }

@@ -194,14 +194,14 @@ public class PlayerStats : Singleton<PlayerStats>
 
         // A fixed past moment marks the advertising reward and every spell as off cooldown;
         // DateTime.Parse reads it back in StartLoad.
-        sv.TimerStertAdvertisingAward = "8 / 11 / 2000 5:32:52 PM";
+        sv.TimerStertAdvertisingAward = new DateTime(2000, 8, 11, 17, 32, 52).ToString();
         
-        sv.TimerStertSpellAutoclicking = "8 / 11 / 2000 5:32:52 PM";   //Автокликинг 05
-        sv.TimerStertSpellIncreaseDPS = "8 / 11 / 2000 5:32:52 PM";    //Удвоение DPS 06
-        sv.TimerStertSpellIncreasedChanceCriticalStrike = "8 / 11 / 2000 5:32:52 PM"; //Удвоение Шанса критического удара 07
-        sv.TimerStertSpellAdditionalGold = "8 / 11 / 2000 5:32:52 PM"; //Дополнительное золото 08
-        sv.TimerStertSpellCoinsPerClick = "8 / 11 / 2000 5:32:52 PM";
-        sv.TimerStertSpellIncreaseDPC = "8 / 11 / 2000 5:32:52 PM";
+        sv.TimerStertSpellAutoclicking = new DateTime(2000, 8, 11, 17, 32, 52).ToString();   //Автокликинг 05
+        sv.TimerStertSpellIncreaseDPS = new DateTime(2000, 8, 11, 17, 32, 52).ToString();    //Удвоение DPS 06
+        sv.TimerStertSpellIncreasedChanceCriticalStrike = new DateTime(2000, 8, 11, 17, 32, 52).ToString(); //Удвоение Шанса критического удара 07
+        sv.TimerStertSpellAdditionalGold = new DateTime(2000, 8, 11, 17, 32, 52).ToString(); //Дополнительное золото 08
+        sv.TimerStertSpellCoinsPerClick = new DateTime(2000, 8, 11, 17, 32, 52).ToString();
+        sv.TimerStertSpellIncreaseDPC = new DateTime(2000, 8, 11, 17, 32, 52).ToString();
 
         // Empty means no previous session; StartLoad then leaves DateLastSession at
         // DateTime.MinValue.
@@ -243,14 +243,14 @@ public class PlayerStats : Singleton<PlayerStats>
             sv.LvLComrade[i] = 0;
         }
 
-        sv.TimerStertAdvertisingAward = "8 / 11 / 2000 5:32:52 PM"; //от рекламы получения временных выигрышей 
+        sv.TimerStertAdvertisingAward = new DateTime(2000, 8, 11, 17, 32, 52).ToString(); //от рекламы получения временных выигрышей 
 
-        sv.TimerStertSpellAutoclicking = "8 / 11 / 2000 5:32:52 PM";   //Автокликинг 05
-        sv.TimerStertSpellIncreaseDPS = "8 / 11 / 2000 5:32:52 PM";    //Удвоение DPS 06
-        sv.TimerStertSpellIncreasedChanceCriticalStrike = "8 / 11 / 2000 5:32:52 PM"; //Удвоение Шанса критического удара 07
-        sv.TimerStertSpellAdditionalGold = "8 / 11 / 2000 5:32:52 PM"; //Дополнительное золото 08
-        sv.TimerStertSpellCoinsPerClick = "8 / 11 / 2000 5:32:52 PM";  //дополнительные монеты за 1 клик 09 
-        sv.TimerStertSpellIncreaseDPC = "8 / 11 / 2000 5:32:52 PM";    //увеличение урона за 1 клик 10
+        sv.TimerStertSpellAutoclicking = new DateTime(2000, 8, 11, 17, 32, 52).ToString();   //Автокликинг 05
+        sv.TimerStertSpellIncreaseDPS = new DateTime(2000, 8, 11, 17, 32, 52).ToString();    //Удвоение DPS 06
+        sv.TimerStertSpellIncreasedChanceCriticalStrike = new DateTime(2000, 8, 11, 17, 32, 52).ToString(); //Удвоение Шанса критического удара 07
+        sv.TimerStertSpellAdditionalGold = new DateTime(2000, 8, 11, 17, 32, 52).ToString(); //Дополнительное золото 08
+        sv.TimerStertSpellCoinsPerClick = new DateTime(2000, 8, 11, 17, 32, 52).ToString();  //дополнительные монеты за 1 клик 09 
+        sv.TimerStertSpellIncreaseDPC = new DateTime(2000, 8, 11, 17, 32, 52).ToString();    //увеличение урона за 1 клик 10
 
         sv.DateLastSession = string.Empty;
 

@@ -17,6 +17,8 @@ public class RewardChestInfo : Singleton<RewardChestInfo>
         RewardCoins = Singleton<SceneStats>.instance.TargetEnemyStats.RewardCoins * 10;
         Singleton<UIManager>.instance.ActivButtonRewardChest(true);
         Singleton<UIManager>.instance.UpdateWindowRewardChestText(ClassOfStaticOperations.ConvertingNumber(RewardCoins));
+        // A new chest restarts the delay, so an earlier chest's timer cannot close it.
+        StopAllCoroutines();
         // The window closes by itself after the delay even if the chest is never opened.
         StartCoroutine(CloseRewardChestInfo());
     }
@@ -42,7 +44,7 @@ public class RewardChestInfo : Singleton<RewardChestInfo>
             // Every coin but the last gets the truncated share and the last takes the remainder,
             // so the sum equals RewardCoins exactly; for example 2500 over 12 coins is 11 coins of
             // 208 and a last coin of 212.
-            if (i != CountCoins - 1)
+            if (i < CountCoins - 1)
                 {
                 if (RewardCoins / CountCoins > 0)
                 {

@@ -138,7 +138,7 @@ public class SceneStats : Singleton<SceneStats>
             SpellAutoclicking = usingSpells[1].CheckingTimer();
 
             // Автокликинг
-            SpellAutoclickingActiv();
+            if (SpellAutoclicking) SpellAutoclickingActiv();
         }
         // Улучшение агата дпс
         if (SpellIncreaseDPS)

@@ -87,7 +87,7 @@ public class TouchObjCoins : MonoBehaviour
             coinsScript.SceneManager = SceneManager;
 
             // Деление наград по монетам
-            if (i != times - 1)
+            if (i < times - 1)
             {
                 if (copy / times > 0)
                 {

@@ -108,7 +108,7 @@ public class UIManager : Singleton<UIManager>
     public void BossDead()
     {
         BackLocation.gameObject.SetActive(false);
-        BackLocation.gameObject.SetActive(false);
+        BattleBoss.gameObject.SetActive(false);
         Timer.SetActive(false);
         
         // Brings back the zone and wave label once the boss fight ends.

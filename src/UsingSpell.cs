@@ -114,7 +114,7 @@ public class UsingSpell : MonoBehaviour
         switch (TypeSpell) 
         {
             case TypeSpell.advertisingAward:
-                if (ADS.ShowREWARDEDVIDEO()) { Debug.Log(ADS.ShowREWARDEDVIDEO()); }
+                if (ADS.ShowREWARDEDVIDEO()) { Debug.Log(true); }
                 IsCD = true;
             break;
             case TypeSpell.SpellAutoclicking:

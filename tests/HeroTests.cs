@@ -44,9 +44,11 @@ public class HeroTests : SceneTest
     [Fact]
     public void SkillsUnlockAtTheirLevelsAndApplyOnLoad()
     {
-        Start(s => { s.Coins = 1e30; s.LvLComrade[1] = 599; });
+        Start(s => { s.Coins = 1e30; s.LvLComrade[1] = 595; });
         var archer = Stats.ComradeInArmsMass[1];
-        Run("press Comrade1 LvLUp");
+        // A step of 10 passes 600 without landing on it; the next purchase adds nothing again.
+        Stats.CurrentScaleLvLUp = 10;
+        Run("press Comrade1 LvLUp", "press Comrade1 LvLUp");
         // The archer's fourth skill, at level 600, is DamageFromDPSMultiplier 0.05; 100 to 400 gave
         // gold, attack speed and all damage on load.
         Assert.Equal(0.05f, Player.DamageFromDPSMultiplier, 3);

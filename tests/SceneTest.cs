@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -20,6 +21,7 @@ public abstract class SceneTest : IDisposable
         Application.systemLanguage = SystemLanguage.English;
         Advertisement.Result = ShowResult.Finished;
         UnityEngine.Random.InitState(1);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     }
 
     public void Dispose() => Directory.Delete(Folder, true);

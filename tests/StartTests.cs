@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -32,5 +33,16 @@ public class StartTests : SceneTest
         Assert.Equal("Зона: 0 - 1", Show("CurrentNumEnemy"));
         Assert.Equal("Ронин", Show("NameEnemy"));
         Assert.Equal(1, Find<UIManager>().Lang.value);
+    }
+
+    [Fact]
+    public void ADeviceOnTheHijriCalendarStartsWithSpellsReady()
+    {
+        CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
+        Start(s => s.PlayerLvL = 50);
+        Assert.False(Stats.usingSpells[1].IsCD);
+        Run("press Spell1 UseSpell", "quit");
+        Start();
+        Assert.True(Stats.usingSpells[1].IsCD);
     }
 }

@@ -84,6 +84,8 @@ namespace UnityEngine
             return co;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => Coroutines.RemoveAll(co => co.Owner == owner);
+
         static void Step(Coroutine co)
         {
             if (!co.Routine.MoveNext()) { Coroutines.Remove(co); return; }
