@@ -53,7 +53,7 @@ public class CountingCoinsIdleTime : MonoBehaviour
         TimeLongs=(DateTime.Now - PlayerStats.DateLastSession).TotalSeconds;
         // Enemy health is taken at the current zone position, five steps per first zone number,
         // e.g. zone 3 and sub-zone 2 give step 17.
-        HP=SceneStats.СountingEnemyMaxHp((PlayerStats.NumZone_1)*5+PlayerStats.NumZone_2);
+        HP=SceneStats.CountingEnemyMaxHp((PlayerStats.NumZone_1)*5+PlayerStats.NumZone_2);
         
         // Idle earnings assume one enemy killed every ceil(HP / TotalDPS) seconds, e.g. HP 1000 at
         // 300 DPS gives one kill per 4 seconds.

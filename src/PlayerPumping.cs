@@ -57,7 +57,7 @@ public class PlayerPumping: MonoBehaviour {
 	void Start () {
 		// Must run before UpdateCharacteristicsHero, which reads LvL and the localized labels set
 		// here.
-		StartUpdateСharacteristics();
+		StartUpdateCharacteristics();
 		UpdateCharacteristicsHero();
 		if(LvL >= 50)
 		UpdateSkills(0);
@@ -131,7 +131,7 @@ public class PlayerPumping: MonoBehaviour {
 		PlayerStats.Damage = (int)((StartDPC + 15.677103996276855*Math.Pow(LvL-1,ScaleDamage))*(1 + (PlayerStats.ClickDamageMultiplier + PlayerStats.AllDamageMultiplier)/100f));
 		TextDPC.text = ClassOfStaticOperations.ConvertingNumber(PlayerStats.Damage) + " " + TextDPCLang;
 	}
-	private void StartUpdateСharacteristics(){
+	private void StartUpdateCharacteristics(){
 		LvL = PlayerStats.PlayerLvL;
 		Name = Localization.TakeTextLocalization("UI","PlayerName");
 		TextLvLLang = Localization.TakeTextLocalization("UI","lvl");

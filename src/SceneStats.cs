@@ -217,7 +217,7 @@ public class SceneStats : Singleton<SceneStats>
         TargetEnemyStats = enemysScript;
 
         // Определяем HP врага и проверяем на босса
-        enemysScript.EnemyMaxHp = СountingEnemyMaxHp(location);
+        enemysScript.EnemyMaxHp = CountingEnemyMaxHp(location);
 
         if (IsBoss)
         {
@@ -255,7 +255,7 @@ public class SceneStats : Singleton<SceneStats>
     /// </summary>
     /// <param name="location"> локация противника </param>
     /// <returns> Хп мобов по локации</returns>
-    public Double СountingEnemyMaxHp(Int32 location)
+    public Double CountingEnemyMaxHp(Int32 location)
     {
         // HP = StartEnemyHp * StepOfHealthEnemy^(location - 1); with 10 and 1.5 at location 3 this
         // is 22.5, truncated to 22. Location 0 gives a fractional power, so the first enemy can
