@@ -9,12 +9,12 @@ public class AtlasManager : MonoBehaviour
     /// Only the "UI" atlas is handled; any other atlas name returns null.
     /// </summary>
     public Sprite TakeSprite(string NameAtlas,string NameSprite) {
-        Sprite i=null;
+        Sprite Sprite=null;
         switch (NameAtlas) {
             case ("UI"):
-                i = UI.GetSprite(NameSprite);
+                Sprite = UI.GetSprite(NameSprite);
                 break;
         }
-        return i;
+        return Sprite;
     }
 }

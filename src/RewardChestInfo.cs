@@ -39,8 +39,8 @@ public class RewardChestInfo : Singleton<RewardChestInfo>
             Clone.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
             Vector2 Force = new Vector2(UnityEngine.Random.Range(-35, 35), UnityEngine.Random.Range(10, 50));
             Clone.GetComponent<Rigidbody2D>().AddForce(Force);
-            Coins SecondCoins = Clone.GetComponent<Coins>();
-            SecondCoins.SceneManager = SceneManager;
+            Coins Coins = Clone.GetComponent<Coins>();
+            Coins.SceneManager = SceneManager;
             // Every coin but the last gets the truncated share and the last takes the remainder,
             // so the sum equals RewardCoins exactly; for example 2500 over 12 coins is 11 coins of
             // 208 and a last coin of 212.
@@ -48,17 +48,17 @@ public class RewardChestInfo : Singleton<RewardChestInfo>
                 {
                 if (RewardCoins / CountCoins > 0)
                 {
-                    SecondCoins.Revard = Math.Truncate(RewardCoins / CountCoins);
+                    Coins.Revard = Math.Truncate(RewardCoins / CountCoins);
                 }
                 else
                 {
-                    SecondCoins.Revard = 1;
+                    Coins.Revard = 1;
                 }
-                TempCoins += SecondCoins.Revard;
+                TempCoins += Coins.Revard;
             }
             else
             {
-                SecondCoins.Revard = RewardCoins - TempCoins;
+                Coins.Revard = RewardCoins - TempCoins;
             }
         }
         Singleton<UIManager>.instance.ActivWindowRewardChest(false);

@@ -54,7 +54,7 @@ public class TouchObjCoins : MonoBehaviour
 
         Double TempRevard = 0;// Уже распределенная награда
 
-        Double copy = Revard;
+        Double TotalRevard = Revard;
 
         // Подсчет-контроль бонусов
         if (SceneStats.advertisingAward)
@@ -66,12 +66,12 @@ public class TouchObjCoins : MonoBehaviour
         {
             bonusAmount += Revard;
         }
-        copy += bonusAmount;
+        TotalRevard += bonusAmount;
 
         // Сколько монеток спавнить(от 2-х до 3-х)
-        Double times = Math.Min(copy, UnityEngine.Random.Range(2, 4));
+        Double CountCoins = Math.Min(TotalRevard, UnityEngine.Random.Range(2, 4));
 
-        for (int i = 0; i < times; i++)
+        for (int i = 0; i < CountCoins; i++)
         {
             GameObject CurrentCoins = UnityEngine.Object.Instantiate(CoinsPref, transform);// Спавн монет
 
@@ -87,13 +87,13 @@ public class TouchObjCoins : MonoBehaviour
             coinsScript.SceneManager = SceneManager;
 
             // Деление наград по монетам
-            if (i < times - 1)
+            if (i < CountCoins - 1)
             {
-                if (copy / times > 0)
+                if (TotalRevard / CountCoins > 0)
                 {
                     // All but the last coin get the truncated share; the last gets the rest, so
-                    // the sum equals copy. For copy 10 and 3 coins: 3, 3 and 4.
-                    coinsScript.Revard = (Math.Truncate(copy / times));
+                    // the sum equals TotalRevard. For TotalRevard 10 and 3 coins: 3, 3 and 4.
+                    coinsScript.Revard = (Math.Truncate(TotalRevard / CountCoins));
                 }
                 else
                 {
@@ -103,7 +103,7 @@ public class TouchObjCoins : MonoBehaviour
             }
             else
             {
-                coinsScript.Revard = copy - TempRevard;
+                coinsScript.Revard = TotalRevard - TempRevard;
             }                                           // Если это последняя монетка - остатку целых монет передается количество равное общей награде - фактическому спавненному кол-ву объектов с бонусами.
         }
 
