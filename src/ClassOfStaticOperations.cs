@@ -84,15 +84,15 @@ public static  class ClassOfStaticOperations
     /// </summary>
     public static string ConvertingTimer(float value)
     {
-        string TextGoldPreHoldProrerty = string.Empty;
+        string TimerText = string.Empty;
         if ((int)(value / 60f) > 0)
         {
-            TextGoldPreHoldProrerty = ((int)(value / 60f) + "m" + ((int)value - (int)(value / 60f) * 60 + "s")).ToString();
+            TimerText = (int)(value / 60f) + "m" + ((int)value - (int)(value / 60f) * 60 + "s");
         }
         else
         {
-            TextGoldPreHoldProrerty = ((int)value - (int)(value / 60f) * 60 + "s").ToString();
+            TimerText = (int)value - (int)(value / 60f) * 60 + "s";
         }
-        return TextGoldPreHoldProrerty;
+        return TimerText;
     }
 }

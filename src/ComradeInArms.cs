@@ -111,7 +111,7 @@ public class ComradeInArms : MonoBehaviour
         {
             // Damage grows as a power of the level and is then raised by the percentage bonuses,
             // e.g. a total bonus of 50 multiplies it by 1.5.
-            DPS = Math.Truncate((StartDPS + 15.677103996276855 * Math.Pow((LvL - 1), ScaleDamage))*(1+(DamageMultiplier + PlayerStats.AllDPSMultiplier + PlayerStats.AllDamageMultiplier) / 100));
+            DPS = Math.Truncate((StartDPS + 15.677104f * Math.Pow((LvL - 1), ScaleDamage))*(1+(DamageMultiplier + PlayerStats.AllDPSMultiplier + PlayerStats.AllDamageMultiplier) / 100));
             TextDPS.text = (ClassOfStaticOperations.ConvertingNumber(DPS)) + " "+ TextDPSLang;
         }
     }

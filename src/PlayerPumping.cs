@@ -128,7 +128,7 @@ public class PlayerPumping: MonoBehaviour {
 	public void UpdateDPC(){
 		// Multipliers are percentages: a combined 50 scales damage by 1.5. At LvL 1 the power term
 		// is 0 for positive ScaleDamage, so damage starts from StartDPC.
-		PlayerStats.Damage = (int)((StartDPC + 15.677103996276855*Math.Pow(LvL-1,ScaleDamage))*(1 + (PlayerStats.ClickDamageMultiplier + PlayerStats.AllDamageMultiplier)/100f));
+		PlayerStats.Damage = (int)((StartDPC + 15.677104f*Math.Pow(LvL-1,ScaleDamage))*(1 + (PlayerStats.ClickDamageMultiplier + PlayerStats.AllDamageMultiplier)/100f));
 		TextDPC.text = ClassOfStaticOperations.ConvertingNumber(PlayerStats.Damage) + " " + TextDPCLang;
 	}
 	private void StartUpdateCharacteristics(){

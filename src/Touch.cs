@@ -21,8 +21,7 @@ public class Touch : MonoBehaviour
         }
         else
         {
-            Vector2 mouseposition = new Vector2(0, 0);
-            gameObject.transform.position = mouseposition;
+            gameObject.transform.position = new Vector2(0, 0);
         }
         // Переключатель вида анимации
         switch (type)

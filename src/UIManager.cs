@@ -125,7 +125,7 @@ public class UIManager : Singleton<UIManager>
     public void UpdateTimerBoss(float Time)
     {
         // Rounded to one decimal place, e.g. 12.46 seconds shows as 12.5.
-        TimerBoss.text = Math.Round(Time,1).ToString(); ; ; 
+        TimerBoss.text = Math.Round(Time,1).ToString();
     }
     public void OpenWindowHeroes() {
         // Opening a window that is already open does nothing, so the open animation trigger is
